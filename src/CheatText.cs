@@ -29,6 +29,6 @@ public class CheatText : MonoBehaviour {
 		if(url != null
 		   && System.Uri.TryCreate(url.Trim(), System.UriKind.Absolute, out uri)
 		   && (uri.Scheme == System.Uri.UriSchemeHttp || uri.Scheme == System.Uri.UriSchemeHttps))
-			System.Diagnostics.Process.Start(uri.AbsoluteUri);
+			System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(uri.AbsoluteUri) { UseShellExecute = true });
 	}
 }

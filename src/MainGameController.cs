@@ -120,6 +120,11 @@ public class MainGameController : MonoBehaviour
 	void Awake () 
     {
         m_CursorTexture = Resources.Load("Images/cursor") as Texture2D;
+        // The scene's instance becomes Instance, so its references are the ones used.
+        if( m_Instance == null )
+        {
+            m_Instance = this;
+        }
         // A duplicate destroys its GameObject, but this Awake still runs to the end on it.
         if( m_Instance != null && m_Instance != this )
         {

@@ -105,7 +105,7 @@ public class MainMenuController : MonoBehaviour
 		string path = Load("website.url");
 
 		if (path != null)
-			System.Diagnostics.Process.Start(path);
+			System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(path) { UseShellExecute = true });
 	}
 
 	void OnDisable()
