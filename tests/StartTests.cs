@@ -27,6 +27,7 @@ public class StartTests
 	{
 		using (Session s = new Session(fullScreen: true))
 		{
+			Assert.True(Session.Has(s.Do("wait 0.01", "show"), "StartLabel label \"Loading...\""));
 			string show = s.Do("key Space", "wait 1", "show");
 			Assert.Contains("\nLoadingScene\n", show);
 			Assert.Contains("screen: 1920x1080 full screen", show);

@@ -156,7 +156,7 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Resumes the coroutines waiting in this phase: null next frame, WaitForEndOfFrame at the
-		/// frame's end, a ResourceRequest or WWW once done.
+		/// frame's end, a ResourceRequest once done; a WWW is read at once.
 		/// </summary>
 		static void RunRoutines(bool endOfFrame)
 		{
@@ -167,7 +167,7 @@ namespace UnityEngine
 					continue;
 				if (!endOfFrame && r.frame == s_Frame)
 					continue;
-				if ((wait is AsyncOperation && !((AsyncOperation)wait).isDone) || (wait is WWW && !((WWW)wait).isDone))
+				if (wait is AsyncOperation && !((AsyncOperation)wait).isDone)
 					continue;
 				if (r.owner.m_Destroyed || !r.owner.gameObject.activeInHierarchy || !Step(r))
 					s_Routines.Remove(r);

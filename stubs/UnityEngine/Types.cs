@@ -160,8 +160,6 @@ namespace UnityEngine
 	public class WWW
 	{
 		public byte[] bytes { get; private set; }
-		public bool isDone { get { return true; } }
-
 		public WWW(string url)
 		{
 			string rest = url.Substring("file://".Length);
