@@ -171,7 +171,7 @@ namespace Player
 					s.Append(" input \"" + input.text + "\"" + (input.selected ? " selected" : string.Empty));
 				UITexture texture = go.GetComponent<UITexture>();
 				if (texture != null && texture.material.mainTexture != null)
-					s.Append(" texture " + (texture.material.mainTexture.name ?? string.Empty) + " " + texture.width + "x" + texture.height);
+					s.Append(" texture " + (string.IsNullOrEmpty(texture.material.mainTexture.name) ? string.Empty : texture.material.mainTexture.name + " ") + texture.width + "x" + texture.height);
 				UISprite sprite = go.GetComponent<UISprite>();
 				if (sprite != null)
 					s.Append(" fill " + sprite.fillAmount.ToString("0.##", CultureInfo.InvariantCulture));
