@@ -250,15 +250,20 @@ public class UserProfiles
 		}
 		p.AppendChild(bonuses);
 		doc.DocumentElement.InsertBefore(p, Child(doc.DocumentElement, XmlConstants.Tutorials.TutorialsNodeName));
+		MarkActive(doc, name);
 		doc.Save(m_FileName);
-		SetActivePlayer(name);
+	}
+
+	static void MarkActive(XmlDocument doc, string name)
+	{
+		foreach (XmlElement p in ListedPlayers(doc))
+			p.SetAttribute(XmlConstants.Player.Active, p.GetAttribute(XmlConstants.Player.Name) == name ? XmlConstants.TRUE : XmlConstants.FALSE);
 	}
 
 	public void SetActivePlayer(string name)
 	{
 		XmlDocument doc = Load();
-		foreach (XmlElement p in ListedPlayers(doc))
-			p.SetAttribute(XmlConstants.Player.Active, p.GetAttribute(XmlConstants.Player.Name) == name ? XmlConstants.TRUE : XmlConstants.FALSE);
+		MarkActive(doc, name);
 		doc.Save(m_FileName);
 	}
 
