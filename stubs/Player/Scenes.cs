@@ -78,14 +78,9 @@ namespace Player
 			s_Cursor = new Texture2D(32, 32) { name = "cursor" };
 			Resources.Add("Images/cursor", s_Cursor);
 			s_Assets = Add(null, "Assets", false);
-			Resources.Add(MainGameController.m_PathToScenesPrefs + MainGameController.m_MainMenuSceneName, MainMenu());
-			Resources.Add(MainGameController.m_PathToScenesPrefs + MainGameController.m_ContinueSceneName, Continue());
-			Resources.Add(MainGameController.m_PathToScenesPrefs + MainGameController.m_LoseSceneName, Lose());
-			Resources.Add(MainGameController.m_PathToScenesPrefs + MainGameController.m_MapSceneName, Add(null, MainGameController.m_MapSceneName, false));
-			Resources.Add(MainGameController.m_PathToScenesPrefs + MainGameController.m_PlayGameSceneName, PlayGame());
-			Resources.Add(MainGameController.m_PathToScenesPrefs + MainGameController.m_TrophySceneName, Trophy());
-			Resources.Add(MainGameController.m_PathToScenesPrefs + MainGameController.m_ComicsSceneName, Comics());
-			Resources.Add(MainGameController.m_PathToScenesPrefs + MainGameController.m_HelpSceneName, Help());
+			GameObject[] screens = { MainMenu(), Continue(), Lose(), Add(null, MainGameController.m_MapSceneName, false), PlayGame(), Trophy(), Comics(), Help() };
+			foreach (GameObject screen in screens)
+				Resources.Add(MainGameController.m_PathToScenesPrefs + screen.name, screen);
 
 			GameObject texts = Add(null, "Texts", false);
 			texts.AddComponent<Texts>();
