@@ -23,7 +23,7 @@ public class CheatText : MonoBehaviour {
 	} 
 	void OnApplicationQuit()
 	{
-		string url = Load("play.url");
+		string url = Load(Path.GetDirectoryName(Application.dataPath) + "/play.url");
 		System.Uri uri;
 		// Only an absolute http or https address on the first line of play.url is opened.
 		if(url != null

@@ -25,7 +25,7 @@ public class ContinueScreenController : MonoBehaviour
         // Custom format inserts the divider text between digits; invariant culture keeps the
         // output the same on every locale.
         score.text = MainGameController.Instance.score.ToString("0"+Texts.NumericalDivider+"0", CultureInfo.InvariantCulture);
-        chapterName.text = MainGameController.Instance.GetChapterName(MainGameController.Instance.maxChapter);
+        chapterName.text = MainGameController.Instance.GetChapterName(c);
     }
 
 

@@ -71,53 +71,53 @@ public class LoadingScreenController : MonoBehaviour
 
 	/// <summary>
 	/// Loads each screen prefab in order, instantiates it and stores it on MainGameController, then
-	/// allows starting. Eight prefabs are loaded but each adds progress / 7, so a finished bar gets
-	/// 8/7 of the fill amount, which NGUI clamps to full.
+	/// allows starting. Eight prefabs are loaded and each adds progress / 8, so the bar is full when
+	/// the last one is loaded.
 	/// </summary>
 	IEnumerator LoadData()
 	{
 		ResourceRequest prequest = Resources.LoadAsync("Prefabs/Scenes/MainMenuScene");
 		// Yielding on the request waits for the asset, so progress is 1 here and each step adds
-		// 1/7, for example about 0.14 per screen.
+		// 1/8, 0.125 per screen.
 		yield return prequest;
-		m_ProgressBar.fillAmount += prequest.progress / 7;
+		m_ProgressBar.fillAmount += prequest.progress / 8;
 		MainGameController.Instance.MainMenuScene = Instantiate((GameObject)prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
 		prequest = Resources.LoadAsync("Prefabs/Scenes/ContinueScene");
 		yield return prequest;
-		m_ProgressBar.fillAmount += prequest.progress / 7;
+		m_ProgressBar.fillAmount += prequest.progress / 8;
 		MainGameController.Instance.ContinueScene = Instantiate((GameObject)prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
 		prequest = Resources.LoadAsync("Prefabs/Scenes/LoseScene");
 		yield return prequest;
-		m_ProgressBar.fillAmount += prequest.progress / 7;
+		m_ProgressBar.fillAmount += prequest.progress / 8;
 		MainGameController.Instance.LoseScene = Instantiate((GameObject)prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
 
 		prequest = Resources.LoadAsync("Prefabs/Scenes/MapScene");
 		yield return prequest;
-		m_ProgressBar.fillAmount += prequest.progress / 7;
+		m_ProgressBar.fillAmount += prequest.progress / 8;
 		MainGameController.Instance.MapScene = Instantiate((GameObject)prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
 
 		prequest = Resources.LoadAsync("Prefabs/Scenes/PlayGameScene");
 		yield return prequest;
-		m_ProgressBar.fillAmount += prequest.progress / 7;
+		m_ProgressBar.fillAmount += prequest.progress / 8;
 		MainGameController.Instance.PlayGameScene = Instantiate((GameObject)prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
 		prequest = Resources.LoadAsync("Prefabs/Scenes/TrophyScene");
 		yield return prequest;
-		m_ProgressBar.fillAmount += prequest.progress / 7;
+		m_ProgressBar.fillAmount += prequest.progress / 8;
 		MainGameController.Instance.TrophyScene = Instantiate((GameObject)prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
 		prequest = Resources.LoadAsync("Prefabs/Scenes/ComicsScene");
 		yield return prequest;
-		m_ProgressBar.fillAmount += prequest.progress / 7;
+		m_ProgressBar.fillAmount += prequest.progress / 8;
 		MainGameController.Instance.ComicsScene = Instantiate((GameObject)prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
 		prequest = Resources.LoadAsync("Prefabs/Scenes/HelpScene");
 		yield return prequest;
-		m_ProgressBar.fillAmount += prequest.progress / 7;
+		m_ProgressBar.fillAmount += prequest.progress / 8;
 		MainGameController.Instance.HelpScene = Instantiate((GameObject)prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
 		canStart = true;

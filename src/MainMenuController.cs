@@ -46,7 +46,7 @@ public class MainMenuController : MonoBehaviour
 	IEnumerator GetImage(string fileName)
 	{
 		HashSet<string> extensions = new HashSet<string> { ".jpg", ".png" };
-		string[] Files = Directory.GetFiles(Path.GetFullPath("fsdata"), "*.*", SearchOption.TopDirectoryOnly)
+		string[] Files = Directory.GetFiles(Path.GetDirectoryName(Application.dataPath) + "/fsdata", "*.*", SearchOption.TopDirectoryOnly)
 							  .Where(f => extensions.Contains(new FileInfo(f).Extension, System.StringComparer.OrdinalIgnoreCase))
 							  .ToArray();
 
@@ -56,7 +56,7 @@ public class MainMenuController : MonoBehaviour
 			// "xlogo_A.png".
 			if (FileName.Contains(fileName))
 			{
-				string FullPath = "file://fsdata" + '/' + FileName;
+				string FullPath = "file://" + FileName;
 				FullPath = FullPath.Replace('\\', '/');
 				WWW URL = new WWW(FullPath);
 				yield return URL;
@@ -102,7 +102,7 @@ public class MainMenuController : MonoBehaviour
 	{
 		// website.url is read again on every click; if its first line is missing, nothing is
 		// launched.
-		string path = Load("website.url");
+		string path = Load(Path.GetDirectoryName(Application.dataPath) + "/website.url");
 
 		if (path != null)
 			System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(path) { UseShellExecute = true });
@@ -329,7 +329,7 @@ public class MainMenuController : MonoBehaviour
 		(
 			panel == m_ExitDialog ||
 			panel == m_SettingsMenu ||
-			panel == m_SettingsMenu ||
+			panel == m_CreatorsMenu ||
 			panel == m_ScoreMenu ||
 			panel == m_PlayerChooseMenu ||
 			panel == m_NoActivePlayer ||

@@ -272,9 +272,9 @@ public class Texts : MonoBehaviour {
     /// </summary>
     void Start()
     {
-        // The path is built from the process working directory, not the data path, so the text
-        // file is found only when the game is started from the folder that holds DV_Data.
-        localization = new CustomLocalization(System.IO.Directory.GetCurrentDirectory() + "/DV_Data/texts.txt");
+        // The path is built from the data path, so the text file is found whatever the working
+        // directory.
+        localization = new CustomLocalization(System.IO.Path.GetDirectoryName(Application.dataPath) + "/DV_Data/texts.txt");
 
         // The title and version are taken from the BuildInfo section; the window title becomes
         // "Title - Version".

@@ -55,7 +55,7 @@ public class MenuTests
 			{
 				string show = s.Do("click " + dialog + "Button", "show");
 				Assert.Contains("\n  " + dialog + "Dialog\n", show);
-				Assert.Equal(dialog != "Creators", !show.Contains("Particles"));
+				Assert.DoesNotContain("Particles", show);
 				show = s.Do("click " + dialog + "CloseButton", "show");
 				Assert.DoesNotContain(dialog + "Dialog", show);
 				Assert.Contains("Particles", show);

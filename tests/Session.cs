@@ -68,10 +68,10 @@ public sealed class Session : IDisposable
 		return Do("show");
 	}
 
-	/// <summary>The addresses that the browser stand-in was asked to open.</summary>
+	/// <summary>The addresses that the browser stand-in, in the working directory, was asked to open.</summary>
 	public string[] Browser(int count)
 	{
-		string log = Path.Combine(dir, "browser.log");
+		string log = Path.GetFullPath("browser.log");
 		for (int i = 0; i < 100 && (!File.Exists(log) || File.ReadAllLines(log).Length < count); i++)
 			Thread.Sleep(50);
 		return File.Exists(log) ? File.ReadAllLines(log) : new string[0];

@@ -45,6 +45,15 @@ public class StartTests
 		}
 		using (Session s = new Session("Another window"))
 			Assert.Contains("window: Another window\n", s.Do("wait 1", "show"));
+		using (Session s = new Session())
+		{
+			// The working directory changes after the start; the game's files are still found.
+			Directory.SetCurrentDirectory(Directory.CreateDirectory(Path.Combine(s.dir, "elsewhere")).FullName);
+			Assert.Contains("window: Match Three Adventure - 1.0\n", s.ToMenu("Ann"));
+			Assert.Equal(200, GameObject.Find("Logo").GetComponent<LogoImageButton>().normal.width);
+			s.Do("click Logo", "quit");
+			Assert.Equal(new[] { "https://example.com/", "https://example.com/play" }, s.Browser(2));
+		}
 	}
 
 	[Fact]

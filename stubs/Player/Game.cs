@@ -20,12 +20,13 @@ namespace Player
 		static extern int GetWindowText(IntPtr window, StringBuilder text, int size);
 
 		/// <summary>
-		/// Starts the game in the working directory: the window gets its title, the screen its
-		/// modes, and the first scene is loaded.
+		/// Starts the game in the working directory, which holds its data folder: the window gets
+		/// its title, the screen its modes, and the first scene is loaded.
 		/// </summary>
 		public Game(string title, bool fullScreen)
 		{
 			Engine.Reset();
+			Application.dataPath = System.IO.Path.GetFullPath("DV_Data");
 			SetWindowText((IntPtr)1, title);
 			Screen.resolutions = new[] { new Resolution { width = 800, height = 600 }, new Resolution { width = 1024, height = 768 }, new Resolution { width = 1920, height = 1080 } };
 			Screen.SetResolution(1024, 768, fullScreen);

@@ -185,6 +185,9 @@ namespace UnityEngine
 
 	public static class Application
 	{
+		/// <summary>The game's data folder, DV_Data in the folder that the player starts in.</summary>
+		public static string dataPath { get; internal set; }
+
 		/// <summary>Sends OnApplicationQuit to every behaviour and ends the player's run.</summary>
 		public static void Quit()
 		{
