@@ -5,10 +5,6 @@ using UnityEngine;
 /// </summary>
 public class ComicsController : MonoBehaviour
 {
-	public ComicsController ()
-	{
-	}
-	
 	
 	public Texture[] video;
 	public UITexture texture;

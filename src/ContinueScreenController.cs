@@ -8,10 +8,6 @@ public class ContinueScreenController : MonoBehaviour
     public UILabel chapterName;   
     public GameObject m_NewGameDlgPanel;
     
-    public ContinueScreenController ()
-	{
-	}
-
     void OnEnable()
     {
 

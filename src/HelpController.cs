@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class HelpController : MonoBehaviour
 {
-	public HelpController ()
-	{
-	}
-
    
 
 

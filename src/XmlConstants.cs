@@ -6,10 +6,6 @@ using UnityEngine;
 /// </summary>
 public class XmlConstants : MonoBehaviour
 {
-    public XmlConstants()
-    {
-    }
-
     public static string RootProfilesNode = "Profiles";
 
     public static string RootScoresNode = "Scores";
@@ -27,10 +23,6 @@ public class XmlConstants : MonoBehaviour
     // Trophy node and attributes
     public class Trophy
     {
-        public Trophy()
-        {
-        }
-
         public static string TrophyXmlNodeName = "Trophy";
 
         public static string ThreeTimesOneColor = "ThreeTimesOneColor";
@@ -59,10 +51,6 @@ public class XmlConstants : MonoBehaviour
     // Settings node and attributes
     public class Settings
     {
-        public Settings()
-        {
-        }
-
         public static string SettingsXmlNodeName = "Settings";
 
         public static string MusicVolume = "MusicVolume";
@@ -79,10 +67,6 @@ public class XmlConstants : MonoBehaviour
     // Player node and attributes                 
     public class Player
     {
-        public Player()
-        {
-        }
-
         public static string PlayerXmlNodeName = "Player";
 
         public static string Active = "Active";
@@ -119,10 +103,6 @@ public class XmlConstants : MonoBehaviour
     // Bonuses 
     public class Bonuses
     {
-        public Bonuses()
-        {
-        }
-
         /// <summary>
         /// Prefix that keeps adventure and relaxation bonus counts apart under the same bonus name,
         /// e.g. "a_" plus Axe gives "a_Axe".
@@ -156,10 +136,6 @@ public class XmlConstants : MonoBehaviour
     /// </summary>
     public class Scores
     {
-        public Scores()
-        {
-        }
-
         /// <summary>
         /// Same text as Scores.Score below; one names the element, the other its attribute.
         /// </summary>
@@ -176,10 +152,6 @@ public class XmlConstants : MonoBehaviour
 
     public class RelaxLevelScores
     {
-        public RelaxLevelScores()
-        {
-        }
-
         public static string RelaxLevelScoresXmlNodeName = "RelaxLevelScores";
 
         public static string RelaxScoreNodeName = "RelaxLevelScore";
@@ -193,10 +165,6 @@ public class XmlConstants : MonoBehaviour
 
     public class LevelTime
     {
-        public LevelTime()
-        {
-        }
-
         public static string TimeNodeName = "TimeNode";
 
         public static string Level = "Level";
@@ -206,10 +174,6 @@ public class XmlConstants : MonoBehaviour
 
     public class Tutorials
     {
-        public Tutorials()
-        {
-        }
-
         public static string TutorialsNodeName = "TutorialsNode";
     }
 }
