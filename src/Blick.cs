@@ -76,7 +76,7 @@ public class Blick : MonoBehaviour {
 
 			if(j != null)
 			{
-				renderer.material.SetTexture("_AlphaTex",j.GetComponent<Jewel>().jTexture.sprite.texture);
+				renderer.material.SetTexture("_AlphaTex",j.jTexture.sprite.texture);
 				renderer.material.color = new Color(0F,0F,0F,0.5F);
 			}
 			else

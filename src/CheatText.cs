@@ -15,11 +15,8 @@ public class CheatText : MonoBehaviour {
 	{ 
 		using(StreamReader reader = new StreamReader(fileName,Encoding.Default)) 
 	      { 
-			string url = reader.ReadLine();
-			if(url!=null)
-				return url;
+			return reader.ReadLine();
 		} 
-		return null;
 	} 
 	void OnApplicationQuit()
 	{

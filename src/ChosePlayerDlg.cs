@@ -120,7 +120,7 @@ public class ChosePlayerDlg : MonoBehaviour
                 button.GetComponent<PlayerListItem>().ActivateBackGround();
             }
             else
-			if (activePlayerData == null && isFirstPlayer == true)
+			if (activePlayerData == null && isFirstPlayer)
             {
                 button.GetComponent<PlayerListItem>().ActivateBackGround();
                 m_UserProfile.SetActivePlayer(playerName);
@@ -128,7 +128,7 @@ public class ChosePlayerDlg : MonoBehaviour
             }
 			dy -= 60f;
 		}
-		deleteButton.isEnabled = (activeUsersList.Count == 0)? false : true;
+		deleteButton.isEnabled = activeUsersList.Count != 0;
 	}
 	
 	public void SaveChanges()

@@ -25,10 +25,10 @@ public class HoverBlick : MonoBehaviour
 			// the shine follows its shape.
 			GameObject go = transform.parent.gameObject;
 			
-			Jewel jewel = go.GetComponent<Jewel>()!=null?go.GetComponent<Jewel>():null;
+			Jewel jewel = go.GetComponent<Jewel>();
 			if(jewel!= null)
 			{
-				renderer.material.SetTexture("_AlphaTex",go.GetComponent<Jewel>().jTexture.sprite.texture);
+				renderer.material.SetTexture("_AlphaTex",jewel.jTexture.sprite.texture);
 			}
 			else
 			{

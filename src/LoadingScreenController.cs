@@ -81,44 +81,44 @@ public class LoadingScreenController : MonoBehaviour
 		// 1/8, 0.125 per screen.
 		yield return prequest;
 		m_ProgressBar.fillAmount += prequest.progress / 8;
-		MainGameController.Instance.MainMenuScene = Instantiate((GameObject)prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
+		MainGameController.Instance.MainMenuScene = Instantiate(prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
 		prequest = Resources.LoadAsync("Prefabs/Scenes/ContinueScene");
 		yield return prequest;
 		m_ProgressBar.fillAmount += prequest.progress / 8;
-		MainGameController.Instance.ContinueScene = Instantiate((GameObject)prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
+		MainGameController.Instance.ContinueScene = Instantiate(prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
 		prequest = Resources.LoadAsync("Prefabs/Scenes/LoseScene");
 		yield return prequest;
 		m_ProgressBar.fillAmount += prequest.progress / 8;
-		MainGameController.Instance.LoseScene = Instantiate((GameObject)prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
+		MainGameController.Instance.LoseScene = Instantiate(prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
 
 		prequest = Resources.LoadAsync("Prefabs/Scenes/MapScene");
 		yield return prequest;
 		m_ProgressBar.fillAmount += prequest.progress / 8;
-		MainGameController.Instance.MapScene = Instantiate((GameObject)prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
+		MainGameController.Instance.MapScene = Instantiate(prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
 
 		prequest = Resources.LoadAsync("Prefabs/Scenes/PlayGameScene");
 		yield return prequest;
 		m_ProgressBar.fillAmount += prequest.progress / 8;
-		MainGameController.Instance.PlayGameScene = Instantiate((GameObject)prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
+		MainGameController.Instance.PlayGameScene = Instantiate(prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
 		prequest = Resources.LoadAsync("Prefabs/Scenes/TrophyScene");
 		yield return prequest;
 		m_ProgressBar.fillAmount += prequest.progress / 8;
-		MainGameController.Instance.TrophyScene = Instantiate((GameObject)prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
+		MainGameController.Instance.TrophyScene = Instantiate(prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
 		prequest = Resources.LoadAsync("Prefabs/Scenes/ComicsScene");
 		yield return prequest;
 		m_ProgressBar.fillAmount += prequest.progress / 8;
-		MainGameController.Instance.ComicsScene = Instantiate((GameObject)prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
+		MainGameController.Instance.ComicsScene = Instantiate(prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
 		prequest = Resources.LoadAsync("Prefabs/Scenes/HelpScene");
 		yield return prequest;
 		m_ProgressBar.fillAmount += prequest.progress / 8;
-		MainGameController.Instance.HelpScene = Instantiate((GameObject)prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
+		MainGameController.Instance.HelpScene = Instantiate(prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
 		canStart = true;
 		startButtonLable.text = Texts.PressAnyKeyToContinue;

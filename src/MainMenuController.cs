@@ -89,12 +89,7 @@ public class MainMenuController : MonoBehaviour
 	{
 		using (StreamReader sr = new StreamReader(fileName, Encoding.Default))
 		{
-			string line = sr.ReadLine();
-
-			if (line != null)
-				return line;
-
-			return null;
+			return sr.ReadLine();
 		}
 	}
 

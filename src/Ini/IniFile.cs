@@ -46,7 +46,7 @@ namespace Ini
             StringBuilder temp = new StringBuilder(255);
             // A missing key or section yields an empty string, the same as a key stored empty; the
             // returned length is not used.
-            int i = GetPrivateProfileString(Section,Key,"", temp, 255, this.path);
+            GetPrivateProfileString(Section,Key,"", temp, 255, this.path);
             return temp.ToString();
 
         }
