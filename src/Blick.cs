@@ -6,7 +6,7 @@ public class Blick : MonoBehaviour {
 	public float scrollSpeed = 0.5F;
 	private Board board;
 	public float offset = 1F;
-	private bool Procieded;
+	private bool passedOn;
 	// Use this for initialization
 	void Start () {
 		// Tiles with no layer-2 item start fully transparent.
@@ -22,7 +22,7 @@ public class Blick : MonoBehaviour {
 			renderer.material.SetTextureOffset("_MainTex", new Vector2(offset, 0));
 			// Passes the sweep on once per run. The next tile starts 0.25 behind this one, so the
 			// shine trails across the row.
-			if(offset<= 0.75 && !Procieded)
+			if(offset<= 0.75 && !passedOn)
 			{
 				int x = Mathf.RoundToInt(transform.localPosition.x + 1);
 				int y = Mathf.RoundToInt(transform.localPosition.y);
@@ -46,14 +46,14 @@ public class Blick : MonoBehaviour {
 						 blick.isActive = true;
 					}
 				}
-				Procieded = true;
+				passedOn = true;
 			}
 
 			// Resets so the sweep can run again.
 			if(offset <= 0)
 			{
 				IsActive = false;
-				Procieded = false;
+				passedOn = false;
 				offset = 1F;
 			}
 				

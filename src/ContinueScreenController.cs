@@ -13,15 +13,15 @@ public class ContinueScreenController : MonoBehaviour
 
 	    // With maxLevel 0 the player stands before the cutscene of the next chapter, so it shows
 	    // as chapter maxChapter + 1, level 1.
-	    int c = MainGameController.Instance.maxLevel == 0 ? MainGameController.Instance.maxChapter + 1 : MainGameController.Instance.maxChapter;
-        int l = MainGameController.Instance.maxLevel == 0 ? 1 : MainGameController.Instance.maxLevel;
+	    int chapter = MainGameController.Instance.maxLevel == 0 ? MainGameController.Instance.maxChapter + 1 : MainGameController.Instance.maxChapter;
+        int level = MainGameController.Instance.maxLevel == 0 ? 1 : MainGameController.Instance.maxLevel;
 
-        maxChapterLevel.text = Texts.Chapter + " " + c + "     " + Texts.Level + " " + l;
+        maxChapterLevel.text = Texts.Chapter + " " + chapter + "     " + Texts.Level + " " + level;
         
         // Custom format inserts the divider text between digits; invariant culture keeps the
         // output the same on every locale.
         score.text = MainGameController.Instance.score.ToString("0"+Texts.NumericalDivider+"0", CultureInfo.InvariantCulture);
-        chapterName.text = MainGameController.Instance.GetChapterName(c);
+        chapterName.text = MainGameController.Instance.GetChapterName(chapter);
     }
 
 

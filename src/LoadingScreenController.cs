@@ -76,49 +76,49 @@ public class LoadingScreenController : MonoBehaviour
 	/// </summary>
 	IEnumerator LoadData()
 	{
-		ResourceRequest prequest = Resources.LoadAsync("Prefabs/Scenes/MainMenuScene");
+		ResourceRequest request = Resources.LoadAsync("Prefabs/Scenes/MainMenuScene");
 		// Yielding on the request waits for the asset, so progress is 1 here and each step adds
 		// 1/8, 0.125 per screen.
-		yield return prequest;
-		m_ProgressBar.fillAmount += prequest.progress / 8;
-		MainGameController.Instance.MainMenuScene = Instantiate(prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
+		yield return request;
+		m_ProgressBar.fillAmount += request.progress / 8;
+		MainGameController.Instance.MainMenuScene = Instantiate(request.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
-		prequest = Resources.LoadAsync("Prefabs/Scenes/ContinueScene");
-		yield return prequest;
-		m_ProgressBar.fillAmount += prequest.progress / 8;
-		MainGameController.Instance.ContinueScene = Instantiate(prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
+		request = Resources.LoadAsync("Prefabs/Scenes/ContinueScene");
+		yield return request;
+		m_ProgressBar.fillAmount += request.progress / 8;
+		MainGameController.Instance.ContinueScene = Instantiate(request.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
-		prequest = Resources.LoadAsync("Prefabs/Scenes/LoseScene");
-		yield return prequest;
-		m_ProgressBar.fillAmount += prequest.progress / 8;
-		MainGameController.Instance.LoseScene = Instantiate(prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
-
-
-		prequest = Resources.LoadAsync("Prefabs/Scenes/MapScene");
-		yield return prequest;
-		m_ProgressBar.fillAmount += prequest.progress / 8;
-		MainGameController.Instance.MapScene = Instantiate(prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
+		request = Resources.LoadAsync("Prefabs/Scenes/LoseScene");
+		yield return request;
+		m_ProgressBar.fillAmount += request.progress / 8;
+		MainGameController.Instance.LoseScene = Instantiate(request.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
 
-		prequest = Resources.LoadAsync("Prefabs/Scenes/PlayGameScene");
-		yield return prequest;
-		m_ProgressBar.fillAmount += prequest.progress / 8;
-		MainGameController.Instance.PlayGameScene = Instantiate(prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
+		request = Resources.LoadAsync("Prefabs/Scenes/MapScene");
+		yield return request;
+		m_ProgressBar.fillAmount += request.progress / 8;
+		MainGameController.Instance.MapScene = Instantiate(request.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
-		prequest = Resources.LoadAsync("Prefabs/Scenes/TrophyScene");
-		yield return prequest;
-		m_ProgressBar.fillAmount += prequest.progress / 8;
-		MainGameController.Instance.TrophyScene = Instantiate(prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
-		prequest = Resources.LoadAsync("Prefabs/Scenes/ComicsScene");
-		yield return prequest;
-		m_ProgressBar.fillAmount += prequest.progress / 8;
-		MainGameController.Instance.ComicsScene = Instantiate(prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
+		request = Resources.LoadAsync("Prefabs/Scenes/PlayGameScene");
+		yield return request;
+		m_ProgressBar.fillAmount += request.progress / 8;
+		MainGameController.Instance.PlayGameScene = Instantiate(request.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
-		prequest = Resources.LoadAsync("Prefabs/Scenes/HelpScene");
-		yield return prequest;
-		m_ProgressBar.fillAmount += prequest.progress / 8;
-		MainGameController.Instance.HelpScene = Instantiate(prequest.asset, Vector2.zero, Quaternion.identity) as GameObject;
+		request = Resources.LoadAsync("Prefabs/Scenes/TrophyScene");
+		yield return request;
+		m_ProgressBar.fillAmount += request.progress / 8;
+		MainGameController.Instance.TrophyScene = Instantiate(request.asset, Vector2.zero, Quaternion.identity) as GameObject;
+
+		request = Resources.LoadAsync("Prefabs/Scenes/ComicsScene");
+		yield return request;
+		m_ProgressBar.fillAmount += request.progress / 8;
+		MainGameController.Instance.ComicsScene = Instantiate(request.asset, Vector2.zero, Quaternion.identity) as GameObject;
+
+		request = Resources.LoadAsync("Prefabs/Scenes/HelpScene");
+		yield return request;
+		m_ProgressBar.fillAmount += request.progress / 8;
+		MainGameController.Instance.HelpScene = Instantiate(request.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
 		canStart = true;
 		startButtonLable.text = Texts.PressAnyKeyToContinue;

@@ -366,33 +366,33 @@ public class MainGameController : MonoBehaviour
         
 		m_Fading = false;
 	}
-	void StartFade( GameObject aLevelIndex, float aFadeOutTime, float aFadeInTime, Color aColor )
+	void StartFade( GameObject aScene, float aFadeOutTime, float aFadeInTime, Color aColor )
 	{
 		// Set before the coroutine starts so repeated clicks during the fade are ignored.
 		m_Fading = true;
 
 		//trophyRoom is a little bit bugged. Better if it will take a BIG CUBE to load level
 
-		if(currentScene==PlayGameScene&&aLevelIndex==TrophyScene)
+		if(currentScene==PlayGameScene&&aScene==TrophyScene)
 		{
-			StartCoroutine(FadeTrophyRoom( aLevelIndex, aFadeOutTime, aFadeInTime, aColor ) );
-		}else if(currentScene==TrophyScene&&aLevelIndex==PlayGameScene)
+			StartCoroutine(FadeTrophyRoom( aScene, aFadeOutTime, aFadeInTime, aColor ) );
+		}else if(currentScene==TrophyScene&&aScene==PlayGameScene)
 		{
-			StartCoroutine(FadeTrophyRoom( aLevelIndex, aFadeOutTime, aFadeInTime, aColor ) );
+			StartCoroutine(FadeTrophyRoom( aScene, aFadeOutTime, aFadeInTime, aColor ) );
 		}else
 		{
-			StartCoroutine( Fade( aLevelIndex, aFadeOutTime, aFadeInTime, aColor ) );
+			StartCoroutine( Fade( aScene, aFadeOutTime, aFadeInTime, aColor ) );
 		}
 	}
 	
 	public static void LoadLevel( GameObject scene )
 	{
-		float m_FadeOutTime = 0.25f;
-        float m_FadeInTime  = 0.25f;
-        Color m_FadeColor   = Color.black;
+		float fadeOutTime = 0.25f;
+        float fadeInTime  = 0.25f;
+        Color fadeColor   = Color.black;
         // A load requested during a fade is dropped, not queued.
         if ( Fading ) { return; }
         
-        Instance.StartFade( scene, m_FadeOutTime, m_FadeInTime, m_FadeColor );
+        Instance.StartFade( scene, fadeOutTime, fadeInTime, fadeColor );
 	}
 }

@@ -46,24 +46,24 @@ public class MainMenuController : MonoBehaviour
 	IEnumerator GetImage(string fileName)
 	{
 		HashSet<string> extensions = new HashSet<string> { ".jpg", ".png" };
-		string[] Files = Directory.GetFiles(Path.GetDirectoryName(Application.dataPath) + "/fsdata", "*.*", SearchOption.TopDirectoryOnly)
+		string[] files = Directory.GetFiles(Path.GetDirectoryName(Application.dataPath) + "/fsdata", "*.*", SearchOption.TopDirectoryOnly)
 							  .Where(f => extensions.Contains(new FileInfo(f).Extension, System.StringComparer.OrdinalIgnoreCase))
 							  .ToArray();
 
-		foreach (string FileName in Files)
+		foreach (string file in files)
 		{
 			// Contains is a substring test on the full path, so "logo_A" also matches a file like
 			// "xlogo_A.png".
-			if (FileName.Contains(fileName))
+			if (file.Contains(fileName))
 			{
-				string FullPath = "file://" + FileName;
-				FullPath = FullPath.Replace('\\', '/');
-				WWW URL = new WWW(FullPath);
-				yield return URL;
+				string url = "file://" + file;
+				url = url.Replace('\\', '/');
+				WWW www = new WWW(url);
+				yield return www;
 
 				UITexture ut = NGUITools.AddWidget<UITexture>(logoButtonParent.gameObject);
 				ut.material = new Material(Shader.Find("Unlit/Transparent Colored"));
-				ut.material.mainTexture = URL.texture;
+				ut.material.mainTexture = www.texture;
 				ut.MakePixelPerfect();
 				// The high depth draws the logo above the other widgets under the button.
 				ut.depth = 999;
@@ -315,8 +315,8 @@ public class MainMenuController : MonoBehaviour
 	{
 		// A new temporary object carries the PanelActivation component, which does the actual
 		// showing or hiding.
-		GameObject cre = new GameObject("PanelActivation");
-		cre.AddComponent<PanelActivation>().ActivatePanel(panel, show);
+		GameObject helper = new GameObject("PanelActivation");
+		helper.AddComponent<PanelActivation>().ActivatePanel(panel, show);
 
 		// For the listed modal panels, the particles are off while the panel is shown and back on
 		// when it closes.
