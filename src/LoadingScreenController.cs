@@ -76,46 +76,46 @@ public class LoadingScreenController : MonoBehaviour
 	/// </summary>
 	IEnumerator LoadData()
 	{
-		ResourceRequest request = Resources.LoadAsync("Prefabs/Scenes/MainMenuScene");
+		ResourceRequest request = Resources.LoadAsync(MainGameController.m_PathToScenesPrefs + MainGameController.m_MainMenuSceneName);
 		// Yielding on the request waits for the asset, so progress is 1 here and each step adds
 		// 1/8, 0.125 per screen.
 		yield return request;
 		m_ProgressBar.fillAmount += request.progress / 8;
 		MainGameController.Instance.MainMenuScene = Instantiate(request.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
-		request = Resources.LoadAsync("Prefabs/Scenes/ContinueScene");
+		request = Resources.LoadAsync(MainGameController.m_PathToScenesPrefs + MainGameController.m_ContinueSceneName);
 		yield return request;
 		m_ProgressBar.fillAmount += request.progress / 8;
 		MainGameController.Instance.ContinueScene = Instantiate(request.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
-		request = Resources.LoadAsync("Prefabs/Scenes/LoseScene");
+		request = Resources.LoadAsync(MainGameController.m_PathToScenesPrefs + MainGameController.m_LoseSceneName);
 		yield return request;
 		m_ProgressBar.fillAmount += request.progress / 8;
 		MainGameController.Instance.LoseScene = Instantiate(request.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
 
-		request = Resources.LoadAsync("Prefabs/Scenes/MapScene");
+		request = Resources.LoadAsync(MainGameController.m_PathToScenesPrefs + MainGameController.m_MapSceneName);
 		yield return request;
 		m_ProgressBar.fillAmount += request.progress / 8;
 		MainGameController.Instance.MapScene = Instantiate(request.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
 
-		request = Resources.LoadAsync("Prefabs/Scenes/PlayGameScene");
+		request = Resources.LoadAsync(MainGameController.m_PathToScenesPrefs + MainGameController.m_PlayGameSceneName);
 		yield return request;
 		m_ProgressBar.fillAmount += request.progress / 8;
 		MainGameController.Instance.PlayGameScene = Instantiate(request.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
-		request = Resources.LoadAsync("Prefabs/Scenes/TrophyScene");
+		request = Resources.LoadAsync(MainGameController.m_PathToScenesPrefs + MainGameController.m_TrophySceneName);
 		yield return request;
 		m_ProgressBar.fillAmount += request.progress / 8;
 		MainGameController.Instance.TrophyScene = Instantiate(request.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
-		request = Resources.LoadAsync("Prefabs/Scenes/ComicsScene");
+		request = Resources.LoadAsync(MainGameController.m_PathToScenesPrefs + MainGameController.m_ComicsSceneName);
 		yield return request;
 		m_ProgressBar.fillAmount += request.progress / 8;
 		MainGameController.Instance.ComicsScene = Instantiate(request.asset, Vector2.zero, Quaternion.identity) as GameObject;
 
-		request = Resources.LoadAsync("Prefabs/Scenes/HelpScene");
+		request = Resources.LoadAsync(MainGameController.m_PathToScenesPrefs + MainGameController.m_HelpSceneName);
 		yield return request;
 		m_ProgressBar.fillAmount += request.progress / 8;
 		MainGameController.Instance.HelpScene = Instantiate(request.asset, Vector2.zero, Quaternion.identity) as GameObject;
