@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 17: the components that a level or a map starts, by their own message or call.</summary>
+/// <summary>The components that a level or a map starts, by their own message or call.</summary>
 public class ComponentTests
 {
 	static T Make<T>(string name) where T : Component

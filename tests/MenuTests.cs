@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 4 to 7: first player, main menu, high scores and the choose player dialog.</summary>
+/// <summary>First player, main menu, high scores and the choose player dialog.</summary>
 public class MenuTests
 {
 	/// <summary>Adds a player through the profiles with these scores, as a finished game would.</summary>

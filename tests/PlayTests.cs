@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 8 to 12 and 16: game modes, continue screen, comics, trophy room, help, lose, saving.</summary>
+/// <summary>Game modes, continue screen, comics, trophy room, help, lose, saving.</summary>
 public class PlayTests
 {
 	/// <summary>Saves Ann's progress of one mode through MainGameController, as a level would.</summary>

@@ -4,7 +4,7 @@ using Ini;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1, 2, 3, 13, 14 and 15: start, texts, INI file, cheat, quit and logo.</summary>
+/// <summary>Start, texts, INI file, cheat, quit and logo.</summary>
 public class StartTests
 {
 	[Fact]
